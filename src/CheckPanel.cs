@@ -1,0 +1,43 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CheckPanel : MonoBehaviour {
+
+	private CharacterDefine CDI;
+
+	private int buyPrice ; 
+	private int buyChatacter;
+
+	public Text goldText;
+
+	void Awake () {
+		CDI = CharacterDefine.Instance; 
+	}
+
+	public void Open(int price , int character ){
+		buyPrice = price;
+		buyChatacter = character;
+		// Both branches build the same text.
+		if (price >= 100000) {
+			goldText.text = "Cost    " + price + " to unlock\n" + CDI.characterName [buyChatacter];
+		} else {
+			goldText.text = "Cost    " + price + " to unlock\n" + CDI.characterName [buyChatacter];
+		}
+		this.GetComponent<Animator>().SetBool("IsOpen",true);
+	}
+
+	public void Close(){
+		this.GetComponent<Animator>().SetBool("IsOpen",false);
+	}
+
+	public void Buy(){
+		// Checks gold again, since it may have changed after the dialog was opened.
+		if(GamePlayer.instance.gold < buyPrice) return ;
+		GamePlayer.instance.LessGold(buyPrice);
+		GamePlayer.instance.BuyCharacter(buyChatacter);
+		Close();
+		MenuManager.instance.UpdateBuyCharacter();
+        //Analytics統計使用者照登
+        TDGAItem.OnPurchase(CDI.characterName[buyChatacter], 1, buyPrice);
+    }
+}
