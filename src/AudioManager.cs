@@ -156,6 +156,7 @@ public class AudioManager : evravo.com.Framework.Patterns.Singleton<AudioManager
 			// Becoming active_bgm makes Update fade this source up to BgmMaxVolume and fade every
 			// other source on this object down.
 			active_bgm = source;
+			play_list.Add(name, source);
 		} else {
 			source.volume = fadeinVolume;
 			source.loop = true;

@@ -276,9 +276,7 @@ public class GameCenterControl : MonoBehaviour
         else
         {
             Log("User not athenticated.");
-            // After a login prompted from here, only the score is loaded; the leaderboard UI is
-            // not opened.
-            Authenticate();
+            AuthenticateAndShowLeaderBoardUI();
         }
     }
 

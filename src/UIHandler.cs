@@ -19,6 +19,7 @@ public class UIHandler : MonoBehaviour {
 				obj[i].SetActive(false);
 			}
 		}
+		if (GameControl.instance != null) GameControl.instance.Continueplay();
 	}
 
 	public void OpenWeb()

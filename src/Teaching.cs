@@ -1,0 +1,36 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// First-tap hint: a finger below the ball and a line of text, hidden once the game starts.
+/// </summary>
+public class Teaching : MonoBehaviour {
+
+	public RectTransform finger;
+	public Text teachingText;
+	public string firstTapHint = "Tap the screen to bounce the ball";
+	public string[] hints = new string[] {
+		"Break the bricks before they reach the bottom",
+		"Catch the coins and diamonds with the ball"
+	};
+
+	void Update () {
+		if (GameControl.instance.IsGameStart ()) {
+			gameObject.SetActive (false);
+		}
+	}
+
+	/// <summary>
+	/// Puts the finger at that screen point.
+	/// </summary>
+	public void SetFingerPosition (Vector3 screenPoint) {
+		finger.position = screenPoint;
+	}
+
+	/// <summary>
+	/// Shows the hint of that index; -1 is the first-tap hint.
+	/// </summary>
+	public void SetTeachingText (int index) {
+		teachingText.text = index < 0 ? firstTapHint : hints [index];
+	}
+}

@@ -1,0 +1,92 @@
+// Stand-in for Unity 5's 2D physics (UnityEngine), plain: bodies move under gravity, boxes and
+// circles meet as boxes, a solid moving body bounces off on the axis of least overlap, and both
+// objects get OnTriggerEnter2D or OnCollisionEnter2D once per contact.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public class Rigidbody2D : Component
+	{
+		public Vector2 velocity;
+		public float gravityScale = 1;
+		public bool isKinematic;
+	}
+
+	public class Collider2D : Behaviour
+	{
+		public bool isTrigger;
+		public Vector2 offset;
+		internal virtual Vector2 half { get { return Vector2.zero; } }
+		public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
+	}
+
+	public class BoxCollider2D : Collider2D
+	{
+		public Vector2 size = Vector2.one;
+		internal override Vector2 half { get { return new Vector2(size.x * Math.Abs(transform.localScale.x), size.y * Math.Abs(transform.localScale.y)) * 0.5f; } }
+	}
+
+	public class CircleCollider2D : Collider2D
+	{
+		public float radius = 0.5f;
+		internal override Vector2 half { get { float r = radius * Math.Max(Math.Abs(transform.localScale.x), Math.Abs(transform.localScale.y)); return new Vector2(r, r); } }
+	}
+
+	public class Collision2D
+	{
+		public GameObject gameObject { get; internal set; }
+		public Collider2D collider { get; internal set; }
+		public Transform transform { get { return gameObject.transform; } }
+	}
+
+	public static class Physics2D
+	{
+		public static Vector2 gravity = new Vector2(0, -9.81f);
+		internal static readonly HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
+
+		internal static void Step(float dt)
+		{
+			var colliders = Host.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Collider2D>()).Where(c => c.enabled).ToList();
+			var bodies = Host.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody2D>()).ToList();
+			foreach (var body in bodies.Where(b => !b.isKinematic))
+			{
+				body.velocity = body.velocity + gravity * (body.gravityScale * dt);
+				body.transform.position = body.transform.position + (Vector3)(body.velocity * dt);
+			}
+			contacts.RemoveWhere(p => !p.Item1 || !p.Item2 || !colliders.Contains(p.Item1) || !colliders.Contains(p.Item2));
+			var moving = colliders.Select(c => (c, body: c.attachedRigidbody)).Where(x => x.body != null).ToList();
+			foreach (var (a, body) in moving)
+				foreach (var b in colliders)
+				{
+					if (!a || !b || a.gameObject == b.gameObject || b.attachedRigidbody == body) continue;
+					var key = a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a);
+					Vector2 d = (Vector2)(a.transform.position - b.transform.position) + a.offset - b.offset;
+					float ox = a.half.x + b.half.x - Math.Abs(d.x), oy = a.half.y + b.half.y - Math.Abs(d.y);
+					if (ox <= 0.001f || oy <= 0.001f) { contacts.Remove(key); continue; }
+					if (!contacts.Add(key)) continue;
+					if (a.isTrigger || b.isTrigger)
+					{
+						a.gameObject.SendMessage("OnTriggerEnter2D", b);
+						b.gameObject.SendMessage("OnTriggerEnter2D", a);
+						continue;
+					}
+					Vector2 v = body.velocity;
+					if (ox < oy)
+					{
+						if (v.x * d.x < 0) v.x = -v.x;
+						body.transform.position = body.transform.position + new Vector3(Math.Sign(d.x) * ox, 0);
+					}
+					else
+					{
+						if (v.y * d.y < 0) v.y = -v.y;
+						body.transform.position = body.transform.position + new Vector3(0, Math.Sign(d.y) * oy);
+					}
+					body.velocity = v;
+					a.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject, collider = b });
+					b.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject, collider = a });
+				}
+		}
+	}
+}
