@@ -91,16 +91,30 @@ namespace Soomla.Store
 				return;
 			}
 			StoreEvents.OnMarketPurchaseStarted?.Invoke(pack);
-			Debug.Log("Soomla: billing answers " + StoreBilling.Answer + " for " + itemId);
+			var go = new GameObject("SoomlaBilling");
+			Object.DontDestroyOnLoad(go);
+			go.AddComponent<BillingAnswerer>().pack = pack;
+		}
+	}
+
+	/// <summary>The billing answers on the next frame, as a device's store answers after the buy call returns.</summary>
+	class BillingAnswerer : MonoBehaviour
+	{
+		internal VirtualCurrencyPack pack;
+
+		void Start()
+		{
+			Debug.Log("Soomla: billing answers " + StoreBilling.Answer + " for " + pack.ItemId);
 			if (StoreBilling.Answer == BillingAnswer.Unpaid)
 				StoreEvents.OnMarketPurchaseCancelled?.Invoke(pack);
 			else if (StoreBilling.Answer == BillingAnswer.Fail)
-				StoreEvents.OnUnexpectedErrorInStore?.Invoke("billing failed for " + itemId);
+				StoreEvents.OnUnexpectedErrorInStore?.Invoke("billing failed for " + pack.ItemId);
 			else
 			{
 				StoreEvents.OnMarketPurchase?.Invoke(pack, "", new Dictionary<string, string>());
-				GiveItem(pack.CurrencyItemId, pack.CurrencyAmount);
+				StoreInventory.GiveItem(pack.CurrencyItemId, pack.CurrencyAmount);
 			}
+			Destroy(gameObject);
 		}
 	}
 
