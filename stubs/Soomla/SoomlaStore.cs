@@ -97,12 +97,17 @@ namespace Soomla.Store
 		}
 	}
 
-	/// <summary>The billing answers on the next frame, as a device's store answers after the buy call returns.</summary>
+	/// <summary>The billing answers a second later, as a device's store sheet answers after the buy call returns.</summary>
 	class BillingAnswerer : MonoBehaviour
 	{
 		internal VirtualCurrencyPack pack;
 
 		void Start()
+		{
+			Invoke("Answer", 1f);
+		}
+
+		void Answer()
 		{
 			Debug.Log("Soomla: billing answers " + StoreBilling.Answer + " for " + pack.ItemId);
 			if (StoreBilling.Answer == BillingAnswer.Unpaid)

@@ -424,6 +424,7 @@ namespace UnityEngine
 			Physics2D.contacts.Clear();
 			Time.Reset();
 			Input.Release();
+			Application.RegisterLogCallback(null);
 		}
 	}
 }

@@ -1,6 +1,7 @@
 // Stand-in for Unity 5's 2D physics (UnityEngine), plain: bodies move under gravity, boxes and
-// circles meet as boxes, a solid moving body bounces off on the axis of least overlap, and both
-// objects get OnTriggerEnter2D or OnCollisionEnter2D once per contact.
+// circles meet as boxes, a solid moving body is pushed out of a solid on the axis of least overlap
+// every step and bounces when it moves into it, and both objects get OnTriggerEnter2D or
+// OnCollisionEnter2D once per contact.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -65,9 +66,10 @@ namespace UnityEngine
 					Vector2 d = (Vector2)(a.transform.position - b.transform.position) + a.offset - b.offset;
 					float ox = a.half.x + b.half.x - Math.Abs(d.x), oy = a.half.y + b.half.y - Math.Abs(d.y);
 					if (ox <= 0.001f || oy <= 0.001f) { contacts.Remove(key); continue; }
-					if (!contacts.Add(key)) continue;
+					bool enter = contacts.Add(key);
 					if (a.isTrigger || b.isTrigger)
 					{
+						if (!enter) continue;
 						a.gameObject.SendMessage("OnTriggerEnter2D", b);
 						b.gameObject.SendMessage("OnTriggerEnter2D", a);
 						continue;
@@ -84,6 +86,7 @@ namespace UnityEngine
 						body.transform.position = body.transform.position + new Vector3(0, Math.Sign(d.y) * oy);
 					}
 					body.velocity = v;
+					if (!enter) continue;
 					a.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject, collider = b });
 					b.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject, collider = a });
 				}
