@@ -72,7 +72,9 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1;
+		float _volume = 1;
+		/// <summary>Kept between 0 and 1.</summary>
+		public float volume { get { return _volume; } set { _volume = Mathf.Clamp(value, 0, 1); } }
 		public bool loop;
 		public bool playOnAwake = true;
 		public bool isPlaying { get; private set; }

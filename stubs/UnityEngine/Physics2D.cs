@@ -56,17 +56,20 @@ namespace UnityEngine
 				body.velocity = body.velocity + gravity * (body.gravityScale * dt);
 				body.transform.position = body.transform.position + (Vector3)(body.velocity * dt);
 			}
-			contacts.RemoveWhere(p => !p.Item1 || !p.Item2 || !colliders.Contains(p.Item1) || !colliders.Contains(p.Item2));
-			var moving = colliders.Select(c => (c, body: c.attachedRigidbody)).Where(x => x.body != null).ToList();
-			foreach (var (a, body) in moving)
-				foreach (var b in colliders)
+			var previous = new HashSet<(Collider2D, Collider2D)>(contacts);
+			contacts.Clear();
+			var bodyOf = colliders.ToDictionary(c => c, c => c.attachedRigidbody);
+			var boxes = colliders.Select(c => (c, center: (Vector2)c.transform.position + c.offset, c.half)).ToList();
+			foreach (var a in colliders.Where(c => bodyOf[c] != null))
+				foreach (var (b, bCenter, bHalf) in boxes)
 				{
-					if (!a || !b || a.gameObject == b.gameObject || b.attachedRigidbody == body) continue;
+					var body = bodyOf[a];
+					if (a.gameObject == b.gameObject || bodyOf[b] == body) continue;
+					Vector2 d = (Vector2)a.transform.position + a.offset - bCenter, aHalf = a.half;
+					float ox = aHalf.x + bHalf.x - Math.Abs(d.x), oy = aHalf.y + bHalf.y - Math.Abs(d.y);
+					if (ox <= 0.001f || oy <= 0.001f) continue;
 					var key = a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a);
-					Vector2 d = (Vector2)(a.transform.position - b.transform.position) + a.offset - b.offset;
-					float ox = a.half.x + b.half.x - Math.Abs(d.x), oy = a.half.y + b.half.y - Math.Abs(d.y);
-					if (ox <= 0.001f || oy <= 0.001f) { contacts.Remove(key); continue; }
-					bool enter = contacts.Add(key);
+					bool enter = contacts.Add(key) && !previous.Contains(key);
 					if (a.isTrigger || b.isTrigger)
 					{
 						if (!enter) continue;
