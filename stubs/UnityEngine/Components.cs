@@ -40,7 +40,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public string sortingLayerName = "Default";
-		public int sortingOrder;
 	}
 
 	public class SpriteRenderer : Renderer

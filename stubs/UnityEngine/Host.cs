@@ -15,7 +15,6 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal float waitUntil = -1;
-		internal Coroutine waitFor;
 		internal bool done;
 		internal int frame;
 	}
@@ -183,7 +182,7 @@ namespace UnityEngine
 		{
 			var go = new GameObject(src.name);
 			map[src] = go;
-			go.tag = src.tag; go.layer = src.layer; go.activeSelf_ = src.activeSelf_;
+			go.tag = src.tag; go.activeSelf_ = src.activeSelf_;
 			if (src.transform is RectTransform)
 			{
 				var rt = go.AddComponent<RectTransform>();
@@ -282,8 +281,6 @@ namespace UnityEngine
 		{
 			timers.Add(new Timer { owner = mb, target = mb.gameObject, method = method, due = Time.time + time });
 		}
-		internal static void CancelInvoke(MonoBehaviour mb, string method) { timers.RemoveAll(t => t.owner == mb && (method == null || t.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour mb, string method) { return timers.Any(t => t.owner == mb && t.method == method); }
 
 		/// <summary>An animation event: the message goes to the object after delay seconds of unscaled time.</summary>
 		internal static void AddEvent(GameObject target, string method, float delay)
@@ -309,7 +306,6 @@ namespace UnityEngine
 			if (!more) { co.done = true; return; }
 			var wait = co.routine.Current as WaitForSeconds;
 			co.waitUntil = wait != null ? Time.time + wait.seconds : -1;
-			co.waitFor = co.routine.Current as Coroutine;
 		}
 
 		// ───────── scenes and frames ─────────
@@ -365,7 +361,6 @@ namespace UnityEngine
 					if (co.done || co.frame == Time.frameCount) continue;
 					if (!co.owner || !co.owner.gameObject.activeInHierarchy) { co.done = true; continue; }
 					if (co.waitUntil >= 0 && Time.time < co.waitUntil) continue;
-					if (co.waitFor != null && !co.waitFor.done) continue;
 					Advance(co);
 				}
 				coroutines.RemoveAll(c => c.done);

@@ -12,7 +12,6 @@ namespace UnityEngine
 	{
 		public Vector2 velocity;
 		public float gravityScale = 1;
-		public bool isKinematic;
 	}
 
 	public class Collider2D : Behaviour
@@ -25,7 +24,7 @@ namespace UnityEngine
 
 	public class BoxCollider2D : Collider2D
 	{
-		public Vector2 size = Vector2.one;
+		public Vector2 size = new Vector2(1, 1);
 		internal override Vector2 half { get { return new Vector2(size.x * Math.Abs(transform.localScale.x), size.y * Math.Abs(transform.localScale.y)) * 0.5f; } }
 	}
 
@@ -39,7 +38,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Collider2D collider { get; internal set; }
-		public Transform transform { get { return gameObject.transform; } }
 	}
 
 	public static class Physics2D
@@ -51,7 +49,7 @@ namespace UnityEngine
 		{
 			var colliders = Host.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Collider2D>()).Where(c => c.enabled).ToList();
 			var bodies = Host.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody2D>()).ToList();
-			foreach (var body in bodies.Where(b => !b.isKinematic))
+			foreach (var body in bodies)
 			{
 				body.velocity = body.velocity + gravity * (body.gravityScale * dt);
 				body.transform.position = body.transform.position + (Vector3)(body.velocity * dt);

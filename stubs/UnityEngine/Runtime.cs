@@ -32,7 +32,6 @@ namespace UnityEngine
 	{
 		public Vector2 position;
 		public TouchPhase phase;
-		public int fingerId;
 	}
 
 	/// <summary>What the host set for the frame of a tap.</summary>
@@ -41,7 +40,6 @@ namespace UnityEngine
 		static bool down;
 		public static Vector3 mousePosition { get; private set; }
 		public static Touch[] touches { get; private set; } = new Touch[0];
-		public static int touchCount { get { return touches.Length; } }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
 		internal static void Press(Vector2 screen)
 		{
@@ -75,7 +73,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Write(message, LogType.Log); }
-		public static void LogWarning(object message) { Write(message, LogType.Warning); }
 		public static void LogError(object message) { Write(message, LogType.Error); }
 		static void Write(object message, LogType type)
 		{
@@ -108,8 +105,6 @@ namespace UnityEngine
 		public static void DeleteAll() { Prefs.Clear(); Save(); }
 		public static void SetInt(string key, int value) { Set(key, value.ToString()); }
 		public static int GetInt(string key, int defaultValue = 0) { int v; return Prefs.ContainsKey(key) && int.TryParse(Prefs[key], out v) ? v : defaultValue; }
-		public static void SetString(string key, string value) { Set(key, value); }
-		public static string GetString(string key, string defaultValue = "") { return Prefs.ContainsKey(key) ? Prefs[key] : defaultValue; }
 	}
 
 	public static class Resources
