@@ -10,7 +10,6 @@ namespace GoogleMobileAds.Api
 
 	public class AdSize
 	{
-		public static readonly AdSize Banner = new AdSize(320, 50);
 		public int Width;
 		public int Height;
 		public AdSize(int width, int height) { Width = width; Height = height; }
@@ -51,8 +50,6 @@ namespace GoogleMobileAds.Api
 		bool loaded;
 
 		public InterstitialAd(string adUnitId) { id = adUnitId; }
-
-		public bool IsLoaded() { return loaded; }
 
 		public void LoadAd(AdRequest request)
 		{
