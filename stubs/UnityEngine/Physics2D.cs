@@ -47,9 +47,9 @@ namespace UnityEngine
 
 		internal static void Step(float dt)
 		{
-			var colliders = Host.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Collider2D>()).Where(c => c.enabled).ToList();
-			var bodies = Host.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody2D>()).ToList();
-			foreach (var body in bodies)
+			var active = Host.Live().Where(g => g.activeInHierarchy).ToList();
+			var colliders = active.SelectMany(g => g.GetComponents<Collider2D>()).Where(c => c.enabled).ToList();
+			foreach (var body in active.SelectMany(g => g.GetComponents<Rigidbody2D>()))
 			{
 				body.velocity = body.velocity + gravity * (body.gravityScale * dt);
 				body.transform.position = body.transform.position + (Vector3)(body.velocity * dt);
