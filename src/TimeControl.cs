@@ -26,14 +26,14 @@ public class TimeControl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Runs the clock; the first time it also sets level 1 and plays the in-game BGM.
+	/// Runs the clock and plays the in-game BGM; the first time it also sets level 1.
 	/// </summary>
 	public void StartGame () {
 		if (!isStarted) {
 			isStarted = true;
 			GameControl.instance.SetLevelUp (1);
-			Singleton<AudioManager>.Instance.PlayBGM (AudioManager.BGM_INGAME);
 		}
+		Singleton<AudioManager>.Instance.PlayBGM (AudioManager.BGM_INGAME);
 		isRunning = true;
 	}
 

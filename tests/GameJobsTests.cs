@@ -365,7 +365,8 @@ public class GameJobsTests : PlayTest
 		Do("wait 1");
 		Assert.Equal(new Vector3(0, -5, -2), Ball.transform.position);
 
-		Do("tap 360 265");
+		Do("tap 360 265", "wait 1");
+		Assert.Equal(new[] { AudioManager.BGM_INGAME }, Music);
 		Assert.True(Keep(8, () => Game.gameOver, -100));
 		Do("wait 3.1");
 		Assert.NotNull(Find<NumberPanel>());
