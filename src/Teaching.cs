@@ -9,10 +9,6 @@ public class Teaching : MonoBehaviour {
 	public RectTransform finger;
 	public Text teachingText;
 	public string firstTapHint = "Tap the screen to bounce the ball";
-	public string[] hints = new string[] {
-		"Break the bricks before they reach the bottom",
-		"Catch the coins and diamonds with the ball"
-	};
 
 	void Update () {
 		if (GameControl.instance.IsGameStart ()) {
@@ -28,9 +24,9 @@ public class Teaching : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Shows the hint of that index; -1 is the first-tap hint.
+	/// Shows the first-tap hint (index -1, the only one the game asks for).
 	/// </summary>
 	public void SetTeachingText (int index) {
-		teachingText.text = index < 0 ? firstTapHint : hints [index];
+		teachingText.text = firstTapHint;
 	}
 }

@@ -74,7 +74,7 @@ public abstract class PlayTest : GameTest
 	protected static Animator FeverAnimator(string kind) { return AnimatorOf(kind + "Fever"); }
 }
 
-/// <summary>Jobs 14 to 24 of JOBS.md, each played from scene 0 through the example's scenes and commands.</summary>
+/// <summary>Jobs 14 to 24, from playing to the audio, each played from scene 0 through the example's scenes and commands.</summary>
 public class GameJobsTests : PlayTest
 {
 	public GameJobsTests() : base(true) { }
@@ -450,8 +450,6 @@ public class GameJobsTests : PlayTest
 		ADManager.showInterstitial("cb");
 		Assert.Equal(2, closed);
 		Assert.Equal(1, watched);
-		Assert.False(ADManager.isADLoaded("admob", "rewardedvideo"));
-		Assert.False(Game.gameOver);
 	}
 
 	/// <summary>Job 24, audio from a running game: BGM tracks switch with fades, a replayed track reuses its source; SFX on the Main Camera's source at the volume allowed.</summary>

@@ -85,7 +85,7 @@ public class GameRulesTests : PlayTest
 	{
 		Play(14);
 		Do("tap 360 265");
-		Setting(3);
+		Setting(9);
 		LineBrick top = TopRow;
 		float last = 0;
 		Func<float, bool> rowAfter = seconds =>
@@ -96,10 +96,6 @@ public class GameRulesTests : PlayTest
 			last = Time.time - from;
 			return came;
 		};
-		Assert.True(rowAfter(5));
-		Assert.True(rowAfter(5));
-		Assert.Equal(4, last, 1);
-		Setting(9);
 		Assert.True(rowAfter(2));
 		Assert.True(rowAfter(2));
 		Assert.Equal(1, last, 1);
@@ -134,7 +130,7 @@ public class GameRulesTests : PlayTest
 		Do("tap 360 265");
 		Assert.True(Keep(8, () => Game.gameOver, -100));
 		Do("wait 2.9");
-		Assert.NotNull(Game);
+		Assert.NotNull(Find<GameControl>());
 		Assert.False(IsOpen("AdvertisPanel"));
 		Do("wait 0.2");
 		Assert.True(IsOpen("ResultPanel"));

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1 to 13 of JOBS.md, one each, as a player runs them from scene 0.</summary>
+/// <summary>Jobs 1 to 13, from the start-up to the leaderboard, one each, as a player runs them from scene 0.</summary>
 public class MenuJobsTests : GameTest
 {
 	static Sprite SpriteOf(string name) { return Named(name).GetComponent<Image>().sprite; }
@@ -12,7 +12,7 @@ public class MenuJobsTests : GameTest
 
 	/// <summary>Job 1: start-up builds the panels and one ADManager, keeps AdType, counts the launch, then the logo and "Title Themes".</summary>
 	[Fact]
-	public void StartUp()
+	public void Job01_StartUp()
 	{
 		Do("wait 3");
 		Assert.True(Active("TitlePanel") && Active("LogoPanel") && Named("LoaderLoadingPanel") != null);
@@ -32,7 +32,7 @@ public class MenuJobsTests : GameTest
 
 	/// <summary>Job 2: the house-ad image came, so the fake ad and its buttons show on the Canvas, and no interstitial even on the 5th launch.</summary>
 	[Fact]
-	public void StartUpAd()
+	public void Job02_StartUpAd()
 	{
 		PlayerPrefs.SetInt("PlayerTimes", 4);
 		Do("wait 4");
@@ -45,7 +45,7 @@ public class MenuJobsTests : GameTest
 
 	/// <summary>Job 3: the house ad's open-web button opens the page, its close button hides the ad and both buttons.</summary>
 	[Fact]
-	public void HouseAdButtons()
+	public void Job03_HouseAdButtons()
 	{
 		Do("wait 4", "click openWebButton");
 		Assert.Contains("OpenURL: https://itunes.apple.com/", Log.ToString());
@@ -55,7 +55,7 @@ public class MenuJobsTests : GameTest
 
 	/// <summary>Job 4: play shrinks the button, stops the BGM, counts the loading up, then the menu with the character panel and "Menu Themes".</summary>
 	[Fact]
-	public void Play()
+	public void Job04_Play()
 	{
 		Do("wait 4", "click PlayButton");
 		Assert.True(Named("PlayButton").GetComponent<Animator>().GetBool("IsShrink"));
@@ -72,7 +72,7 @@ public class MenuJobsTests : GameTest
 
 	/// <summary>Job 5: the arrows and a swipe change the character; picture, name, background, arrows, price and the item panel's button follow the animation's event.</summary>
 	[Fact]
-	public void Characters()
+	public void Job05_Characters()
 	{
 		ToMenu();
 		Do("click RightArrow");
@@ -96,7 +96,7 @@ public class MenuJobsTests : GameTest
 
 	/// <summary>Job 6: go on a locked character opens the check panel, Buy pays and unlocks; the next one costs more; too little gold opens the item mall; an owned one goes to the items.</summary>
 	[Fact]
-	public void BuyCharacter()
+	public void Job06_BuyCharacter()
 	{
 		ToMenu();
 		StoreInventory.GiveItem("currency_gold", 50000);
@@ -119,7 +119,7 @@ public class MenuJobsTests : GameTest
 
 	/// <summary>Job 7: the item toggles: stock shows "FREE x N", Random turns the others off and locks them, the gold shown is less the unstocked items.</summary>
 	[Fact]
-	public void Items()
+	public void Job07_Items()
 	{
 		ToMenu();
 		StoreInventory.GiveItem("currency_gold", 20000);
@@ -136,16 +136,18 @@ public class MenuJobsTests : GameTest
 		Assert.Equal(GameDefine.UseItemStatus.RANDOM, GamePlayer.instance.itemUse);
 	}
 
-	/// <summary>Job 8: too little gold opens the prompt and pays nothing; Random alone pays, flickers its icon onto one of the four and loads the game after 2.9 s.</summary>
+	/// <summary>Job 8: too little gold opens the prompt, whose confirm opens the item mall, and pays nothing; Random alone pays, flickers its icon onto one of the four and loads the game after 2.9 s.</summary>
 	[Fact]
-	public void StartGame()
+	public void Job08_StartGame()
 	{
 		ToMenu();
 		Do("click GoButton", "click RandomToggle", "click StartGame");
 		Assert.True(IsOpen("CheckToItemMallPanel"));
 		Assert.Equal("Not enough gold for the chosen items.\nGo to the item mall?", TextOf("PromptText"));
+		Do("click Confirm");
+		Assert.True(IsOpen("ItemMallPanel"));
 		StoreInventory.GiveItem("currency_gold", 5000);
-		Do("click ClosePrompt", "click StartGame");
+		Do("click CloseItemMall", "click StartGame");
 		Assert.Equal(0, Gold);
 		Assert.True(Active("RandomLoadingPanel"));
 		Do("wait 1");
@@ -162,7 +164,7 @@ public class MenuJobsTests : GameTest
 
 	/// <summary>Job 9: the item mall's six entries and prices, then the store's; a gold pack shows the loading panel, the store answers unpaid, it hides and the gold stays.</summary>
 	[Fact]
-	public void ItemMall()
+	public void Job09_ItemMall()
 	{
 		ToMenu();
 		Do("click ItemMallButton");
@@ -187,7 +189,7 @@ public class MenuJobsTests : GameTest
 
 	/// <summary>Job 10: the sound and music switches flip, are saved and silence the SFX and the BGM.</summary>
 	[Fact]
-	public void Settings()
+	public void Job10_Settings()
 	{
 		ToMenu();
 		Do("click SettingButton");
@@ -207,7 +209,7 @@ public class MenuJobsTests : GameTest
 
 	/// <summary>Job 11: the tutorial opens with the tutorial picture and closes.</summary>
 	[Fact]
-	public void Tutorial()
+	public void Job11_Tutorial()
 	{
 		ToMenu();
 		Do("click TutorialButton");
@@ -219,7 +221,7 @@ public class MenuJobsTests : GameTest
 
 	/// <summary>Job 12: the GM tool shows the errors logged, adds 5000 gold, removes the bought characters, clears the new-player flag and the items.</summary>
 	[Fact]
-	public void GMTool()
+	public void Job12_GMTool()
 	{
 		ToMenu();
 		StoreInventory.GiveItem("character_Buy_Status", GameDefine.CharacterStatus.HOOK);
@@ -238,7 +240,7 @@ public class MenuJobsTests : GameTest
 
 	/// <summary>Job 13: the leaderboard button signs in first, then shows the board.</summary>
 	[Fact]
-	public void Leaderboard()
+	public void Job13_Leaderboard()
 	{
 		ToMenu();
 		Do("click LeaderboardButton");

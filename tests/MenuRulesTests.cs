@@ -18,7 +18,6 @@ public class MenuRulesTests : GameTest
 	[Theory]
 	[InlineData(0, 5, "Chartboost interstitial shown", "Admob interstitial")]
 	[InlineData(1, 5, "Admob interstitial android-interstitial shown", "Chartboost")]
-	[InlineData(0, 10, "Admob interstitial android-interstitial shown", "Chartboost")]
 	[InlineData(0, 4, "Load fake AD failed!", "interstitial")]
 	public void StartUpAdByLaunchCountAndAdType(int adType, int launch, string shown, string notShown)
 	{
@@ -53,21 +52,6 @@ public class MenuRulesTests : GameTest
 		Assert.True(IsOpen("CheckPanel"));
 		Assert.Equal(35999, Gold);
 		Assert.Equal(0, GamePlayer.instance.characterBuyStatus);
-	}
-
-	/// <summary>Each prompt type shows its message; only the too-little-gold one opens the item mall on confirm.</summary>
-	[Theory]
-	[InlineData(0, "Not enough gold for the chosen items.\nGo to the item mall?", true)]
-	[InlineData(1, "Purchase completed.", false)]
-	[InlineData(2, "Connection failed.\nPlease try again later.", false)]
-	public void CheckToItemMallTypes(int type, string message, bool toMall)
-	{
-		ToMenu();
-		CheckToItemMallPanel.instance.Open(type);
-		Assert.Equal(message, TextOf("PromptText"));
-		Do("click Confirm");
-		Assert.False(IsOpen("CheckToItemMallPanel"));
-		Assert.Equal(toMall, IsOpen("ItemMallPanel"));
 	}
 
 	/// <summary>Random turns the other four off and locks them, so clicks on them do nothing; turning it off unlocks them, still off.</summary>

@@ -25,8 +25,6 @@ public class HouseAdsServer
 		Task.Run(Accept);
 	}
 
-	public void Stop() { listener.Stop(); }
-
 	async Task Accept()
 	{
 		try
@@ -37,7 +35,7 @@ public class HouseAdsServer
 				_ = Task.Run(() => Serve(client));
 			}
 		}
-		catch (Exception) { } // stopped
+		catch (Exception) { } // the listener closed
 	}
 
 	static void Serve(TcpClient client)

@@ -4,14 +4,12 @@ namespace Soomla.Store
 	/// <summary>An item of the catalogue, known by its item id.</summary>
 	public abstract class VirtualItem
 	{
-		public string Name;
-		public string Description;
 		public string ItemId;
 		public string ID { get { return ItemId; } }
 
 		protected VirtualItem(string name, string description, string itemId)
 		{
-			Name = name; Description = description; ItemId = itemId;
+			ItemId = itemId;
 		}
 	}
 
@@ -33,9 +31,7 @@ namespace Soomla.Store
 	/// <summary>Paid with an amount of another virtual item (a currency).</summary>
 	public class PurchaseWithVirtualItem : PurchaseType
 	{
-		public string TargetItemId;
-		public int Amount;
-		public PurchaseWithVirtualItem(string targetItemId, int amount) { TargetItemId = targetItemId; Amount = amount; }
+		public PurchaseWithVirtualItem(string targetItemId, int amount) { }
 	}
 
 	public abstract class PurchasableVirtualItem : VirtualItem

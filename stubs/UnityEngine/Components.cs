@@ -13,7 +13,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5;
-		public bool orthographic = true;
 		public float aspect = (float)Screen.width / Screen.height;
 
 		public static Camera main
@@ -38,14 +37,12 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public string sortingLayerName = "Default";
 	}
 
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
-		public Color color = Color.white;
 	}
 
 	public class Texture2D : Object
@@ -58,10 +55,9 @@ namespace UnityEngine
 	public class Sprite : Object
 	{
 		public Texture2D texture;
-		public Rect rect;
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { texture = texture, rect = rect, name = texture.name };
+			return new Sprite { texture = texture, name = texture.name };
 		}
 	}
 
@@ -128,11 +124,11 @@ namespace UnityEngine
 	public class ParticleRenderer : Renderer { }
 
 	/// <summary>A real HTTP GET through HttpClient, which goes through http_proxy when it is set.</summary>
-	public class WWW : IDisposable
+	public class WWW
 	{
 		public bool isDone { get; private set; }
 		public string error { get; private set; }
-		public byte[] bytes { get; private set; }
+		byte[] bytes;
 
 		public WWW(string url)
 		{
@@ -171,7 +167,5 @@ namespace UnityEngine
 				return new Texture2D(8, 8);
 			}
 		}
-
-		public void Dispose() { }
 	}
 }

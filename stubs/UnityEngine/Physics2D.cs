@@ -17,7 +17,6 @@ namespace UnityEngine
 	public class Collider2D : Behaviour
 	{
 		public bool isTrigger;
-		public Vector2 offset;
 		internal virtual Vector2 half { get { return Vector2.zero; } }
 		public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
 	}
@@ -37,7 +36,6 @@ namespace UnityEngine
 	public class Collision2D
 	{
 		public GameObject gameObject { get; internal set; }
-		public Collider2D collider { get; internal set; }
 	}
 
 	public static class Physics2D
@@ -57,13 +55,13 @@ namespace UnityEngine
 			var previous = new HashSet<(Collider2D, Collider2D)>(contacts);
 			contacts.Clear();
 			var bodyOf = colliders.ToDictionary(c => c, c => c.attachedRigidbody);
-			var boxes = colliders.Select(c => (c, center: (Vector2)c.transform.position + c.offset, c.half)).ToList();
+			var boxes = colliders.Select(c => (c, center: (Vector2)c.transform.position, c.half)).ToList();
 			foreach (var a in colliders.Where(c => bodyOf[c] != null))
 				foreach (var (b, bCenter, bHalf) in boxes)
 				{
 					var body = bodyOf[a];
 					if (a.gameObject == b.gameObject || bodyOf[b] == body) continue;
-					Vector2 d = (Vector2)a.transform.position + a.offset - bCenter, aHalf = a.half;
+					Vector2 d = (Vector2)a.transform.position - bCenter, aHalf = a.half;
 					float ox = aHalf.x + bHalf.x - Math.Abs(d.x), oy = aHalf.y + bHalf.y - Math.Abs(d.y);
 					if (ox <= 0.001f || oy <= 0.001f) continue;
 					var key = a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a);
@@ -88,8 +86,8 @@ namespace UnityEngine
 					}
 					body.velocity = v;
 					if (!enter) continue;
-					a.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject, collider = b });
-					b.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject, collider = a });
+					a.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject });
+					b.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject });
 				}
 		}
 	}

@@ -1,6 +1,6 @@
 // Stand-in for Unity 5's runtime services (UnityEngine): Time, Input, Screen, Application, Debug,
 // PlayerPrefs (kept in a file in the working folder), Resources (placeholder files and registered
-// prefabs) and SceneManager.
+// prefabs), and the SceneManagement namespace.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,8 +14,8 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
-		public static int frameCount { get; private set; }
+		internal static float unscaledTime { get; private set; }
+		internal static int frameCount { get; private set; }
 		internal static void Advance(float dt)
 		{
 			frameCount++;
@@ -27,7 +27,7 @@ namespace UnityEngine
 		internal static void Reset() { timeScale = 1; deltaTime = unscaledDeltaTime = time = unscaledTime = 0; frameCount = 0; }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began }
 	public struct Touch
 	{
 		public Vector2 position;
@@ -56,8 +56,8 @@ namespace UnityEngine
 		public static int height { get { return 1280; } }
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android }
-	public enum LogType { Error, Assert, Warning, Log, Exception }
+	public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android }
+	public enum LogType { Error, Log, Exception }
 
 	public static class Application
 	{
@@ -99,7 +99,7 @@ namespace UnityEngine
 			}
 		}
 		static void Set(string key, string value) { Prefs[key] = value; Save(); }
-		public static void Save() { System.IO.File.WriteAllLines(File, Prefs.Select(p => Uri.EscapeDataString(p.Key) + "\t" + Uri.EscapeDataString(p.Value))); }
+		static void Save() { System.IO.File.WriteAllLines(File, Prefs.Select(p => Uri.EscapeDataString(p.Key) + "\t" + Uri.EscapeDataString(p.Value))); }
 		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
 		public static void DeleteKey(string key) { Prefs.Remove(key); Save(); }
 		public static void DeleteAll() { Prefs.Clear(); Save(); }
@@ -131,10 +131,8 @@ namespace UnityEngine
 	}
 }
 
+// GameControl's using needs the namespace; nothing in it is called.
 namespace UnityEngine.SceneManagement
 {
-	public static class SceneManager
-	{
-		public static void LoadScene(int sceneBuildIndex) { Host.LoadScene(sceneBuildIndex); }
-	}
+	public static class SceneManager { }
 }

@@ -70,7 +70,7 @@ namespace UnityEngine.UI
 	{
 		public bool interactable = true;
 		public Graphic targetGraphic;
-		public Image image { get { return (targetGraphic ?? GetComponent<Graphic>()) as Image; } set { targetGraphic = value; } }
+		public Image image { get { return (targetGraphic ?? GetComponent<Graphic>()) as Image; } }
 	}
 
 	public class Button : Selectable
