@@ -565,11 +565,13 @@ public class ADManager : MonoBehaviour
         if (!conn.isDone || !string.IsNullOrEmpty(conn.error))
         {
             Debug.LogError("Load Failed: " + conn.error);
+            conn.Dispose();
             ADImage(null);
             yield break;
         }
 
         ADImage(conn.texture);
+        conn.Dispose();
     }
 
     public void showFakeAD(Texture2D ADImage)

@@ -64,6 +64,7 @@ public class AdvertisPanel : MonoBehaviour {
         }
            
 
+        goButton.gameObject.SetActive(true);
         PAButton.gameObject.SetActive(false);
     }
 

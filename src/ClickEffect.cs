@@ -30,8 +30,8 @@ public class ClickEffect : MonoBehaviour {
         {
              if (touch.phase == TouchPhase.Began)
              {
-                // Touches pass screen coordinates while mouse clicks are converted to world space.
-                OnClick(touch.position);
+                // Z is the distance from the camera used by ScreenToWorldPoint, as for mouse clicks.
+                OnClick(Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 1)));
              }
          }
  

@@ -68,6 +68,11 @@ public class FeverControl : MonoBehaviour
     private FeverType feverType;
 
     /// <summary>
+    /// Whether a fever animation is playing, from StartFeverTime until EndFevetTime.
+    /// </summary>
+    private bool isFeverTime;
+
+    /// <summary>
     /// Defines the type of fever.
     /// </summary>
     private enum FeverType
@@ -165,8 +170,12 @@ public class FeverControl : MonoBehaviour
             //Then collect value will get the max value.
             this.collectFeverValue = this.maxCollectFeverValue;
 
-            //Then the fever is start.
-            this.StartFeverTime();
+            //Then the fever is start, unless one is still playing.
+            if (!this.isFeverTime)
+            {
+                this.isFeverTime = true;
+                this.StartFeverTime();
+            }
         }
 
         //Update in bar.
@@ -257,8 +266,8 @@ public class FeverControl : MonoBehaviour
 
         //Set bar to zero.
         this.collectFeverValue = 0;
-        // The bar only empties here; until the animation ends, further hits keep it full and can
-        // call StartFeverTime again.
+        this.isFeverTime = false;
+        // The bar only empties here; until the animation ends, further hits keep it full.
         feverBar.SetFeverBarPosition(this.collectFeverValue, this.maxCollectFeverValue);
 
     }

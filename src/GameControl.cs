@@ -625,8 +625,8 @@ public class GameControl : MonoBehaviour
         {
             if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.OSXEditor)
             {
-                // In the editor no ad can be shown, so the game continues at once. watchADNew
-                // stays false, so Continueplay does nothing.
+                // In the editor no ad can be shown, so the game continues at once.
+                watchADNew = true;
                 Continueplay();
                 return;
             }

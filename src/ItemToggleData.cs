@@ -146,6 +146,7 @@ public class ItemToggleData : MonoBehaviour
             }
             itemIcon.sprite = spriteAy[i % 4];
             yield return true;
+            aTime += Time.deltaTime;
             yield return true;
         }
         // index is an item index from 1 to 4; spriteAy holds items 1 to 4 at positions 0 to 3,

@@ -147,8 +147,8 @@ public class MenuManager : MonoBehaviour
 			evravo.com.Framework.Patterns.Singleton<AudioManager>.Instance.PlayBGM ("Socre BGM", false);
 			ShowPanel(resultPanel);
         }
-		// If the store is not ready yet, the balance is filled in once it reports ready; the
-		// handler unsubscribes itself after the first call.
+		// If the store is not ready yet, the balance is filled in and the currency handler added
+		// once it reports ready; that handler unsubscribes itself after the first call.
 		if (Soomla.Store.SoomlaStore.Initialized) {
 			mainPanelScript.setMoney();
             // The flag keeps the currency handler from being added twice.
@@ -165,6 +165,8 @@ public class MenuManager : MonoBehaviour
 
 	private void OnSoomlaInitialized() {
         mainPanelScript.setMoney();
+        Soomla.Store.StoreEvents.OnCurrencyBalanceChanged += OnCurrencyChanged;
+        isEevnetRegistered = true;
         Soomla.Store.StoreEvents.OnSoomlaStoreInitialized -= OnSoomlaInitialized;
 	}
 
@@ -182,6 +184,7 @@ public class MenuManager : MonoBehaviour
     public void OnDestroy()
     {
         Soomla.Store.StoreEvents.OnCurrencyBalanceChanged -= OnCurrencyChanged;
+        Soomla.Store.StoreEvents.OnSoomlaStoreInitialized -= OnSoomlaInitialized;
         itemPanelPrefab = null;
         itemPanelPrefab = null;
         characterPanelPrefab = null;

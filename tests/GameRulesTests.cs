@@ -59,7 +59,7 @@ public class GameRulesTests : PlayTest
 		Assert.Equal(11, Score - score);
 	}
 
-	/// <summary>A hit adds its combo, at most 10, to the fever; the fever starts at level x 10 (90 at level 9).</summary>
+	/// <summary>A hit adds its combo, at most 10, to the fever; the fever starts at level x 10 (90 at level 9); hits while it plays start no other.</summary>
 	[Fact]
 	public void FeverGainCapAndMaximumByLevel()
 	{
@@ -77,6 +77,8 @@ public class GameRulesTests : PlayTest
 			return fever();
 		}, 20));
 		Assert.Equal(14, Game.getComboValue());
+		Assert.True(Keep(1, () => Game.getComboValue() > 14, 20));
+		Assert.Equal(1, new[] { "Cat", "Hook", "Cannon" }.Sum(k => FeverAnimator(k).triggered.Count));
 	}
 
 	/// <summary>Rows come down every 7 - level seconds, at least 1; the red warning shows while bricks are in the bottom three rows; a row with bricks passing the bottom ends the game, ball or not.</summary>

@@ -167,5 +167,8 @@ namespace UnityEngine
 				return new Texture2D(8, 8);
 			}
 		}
+
+		/// <summary>Lets go of the downloaded bytes.</summary>
+		public void Dispose() { bytes = null; }
 	}
 }
