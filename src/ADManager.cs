@@ -100,7 +100,7 @@ public class ADManager : MonoBehaviour
         if(cb != null) {
             // Unlike the Admob object, this instance is not parented to the manager and stays at
             // the scene root.
-            GameObject cbPB = Instantiate(cb.cbPrefab);
+            Instantiate(cb.cbPrefab);
         }
 
         // Registration runs one second after Start and is found by method name, so this string
@@ -596,10 +596,10 @@ public class ADManager : MonoBehaviour
         else   //建立廣告畫面
         {
             //Fake Banner
-            GameObject addB = Instantiate(fakeADPrefab) as GameObject;
-            addB.name = "fakeAD";
+            GameObject fakeAD = Instantiate(fakeADPrefab) as GameObject;
+            fakeAD.name = "fakeAD";
             // The sprite covers the whole texture and has a centred pivot.
-            addB.GetComponent<Image>().overrideSprite = Sprite.Create(ADImage, new Rect(0, 0, ADImage.width, ADImage.height), new Vector2(0.5f, 0.5f));
+            fakeAD.GetComponent<Image>().overrideSprite = Sprite.Create(ADImage, new Rect(0, 0, ADImage.width, ADImage.height), new Vector2(0.5f, 0.5f));
 
             // Shrinks the ad to at most 80% of screen height and keeps its aspect. It is never
             // enlarged, and width is not limited. Example: screen 1000 high, image 1200x900. Since
@@ -607,10 +607,10 @@ public class ADManager : MonoBehaviour
             if (ADImage.height > Screen.height*0.8f) 
             { Ratio = ((Screen.height*0.8f) / ADImage.height);}
             else { Ratio = 1; }
-            addB.GetComponent<RectTransform>().sizeDelta = new Vector2(ADImage.width * Ratio, ADImage.height * Ratio);
+            fakeAD.GetComponent<RectTransform>().sizeDelta = new Vector2(ADImage.width * Ratio, ADImage.height * Ratio);
             // Passing false keeps the size and position just set as local canvas values instead of
             // recomputing them to hold a world position.
-            addB.transform.SetParent(canvas, false);
+            fakeAD.transform.SetParent(canvas, false);
 
             //關閉按鈕
             GameObject closeBtn = Instantiate(closeBtnPrefab) as GameObject;

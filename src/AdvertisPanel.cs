@@ -8,7 +8,7 @@ public class AdvertisPanel : MonoBehaviour {
     
 	// Use this for initialization
 	void Start () {
-        SetBuottn();
+        SetButton();
         SetAdCallback();
 
         preloadAD();
@@ -25,7 +25,7 @@ public class AdvertisPanel : MonoBehaviour {
     {
         // Runs on every re-enable, and before Start on the first, so the button follows the
         // current continue count.
-        SetBuottn();
+        SetButton();
     }
 
     void OnDestroy()
@@ -47,7 +47,7 @@ public class AdvertisPanel : MonoBehaviour {
 
     }
 
-    void SetBuottn()
+    void SetButton()
     {
         if (GameControl.instance != null)
         {

@@ -13,7 +13,7 @@ public class AnimationManager : MonoBehaviour {
 
     void EndFeverTime()
     {
-        GameControl.instance.EndFevetTime();
+        GameControl.instance.EndFeverTime();
     }
     
     void EndItemBomb()

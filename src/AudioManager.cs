@@ -34,7 +34,7 @@ public class AudioManager : evravo.com.Framework.Patterns.Singleton<AudioManager
 	public const string SFX_UI_GAMEPLAY009 = "Dimond03";
 	public const string SFX_UI_GAMEPLAY010 = "09025_SFX_Click";
 
-	private const float DefaultBgmValume = 0.5f;
+	private const float DefaultBgmVolume = 0.5f;
 	private const float DefaultSfxVolume = 1.0f;
 
 	// 當前撥放的 BGM
@@ -49,7 +49,7 @@ public class AudioManager : evravo.com.Framework.Patterns.Singleton<AudioManager
 	private float fadeinTime = 0.1f;
 	private float fadeinVolume = 0.2f;
 
-	private float BgmMaxVolume = DefaultBgmValume;
+	private float BgmMaxVolume = DefaultBgmVolume;
 	private float SfxMaxVolume = DefaultSfxVolume;
 
 	protected AudioManager() {}
@@ -222,7 +222,7 @@ public class AudioManager : evravo.com.Framework.Patterns.Singleton<AudioManager
 	// 編輯器 BGM 設定改變
 	public void SetBGMVolume(bool on) {
 		if (on) {
-			BgmMaxVolume = DefaultBgmValume;
+			BgmMaxVolume = DefaultBgmVolume;
 		} else {
 			BgmMaxVolume = 0;
 		}

@@ -20,7 +20,7 @@ public class Brick : MonoBehaviour
 		private int indexPosition;
 		private SpriteRenderer spriteRenderer;
 		private int HP = 2;
-		private LineBrick LineBrickScrpit;
+		private LineBrick LineBrickScript;
 
 		enum BrickType
 		{
@@ -41,7 +41,7 @@ public class Brick : MonoBehaviour
 
 		void Start ()
 		{
-				LineBrickScrpit = transform.parent.GetComponent<LineBrick> ();
+				LineBrickScript = transform.parent.GetComponent<LineBrick> ();
 		}
 
 		void OnCollisionEnter2D (Collision2D other)
@@ -59,7 +59,7 @@ public class Brick : MonoBehaviour
 				}
 		}
 
-		public void randomBrick (bool isramdom)
+		public void randomBrick (bool isRandom)
 		{
 				int len = 2;
 				if (GameControl.instance != null) {
@@ -69,7 +69,7 @@ public class Brick : MonoBehaviour
 				} else {
 						Debug.Log ("test");
 				}
-				if (isramdom) {
+				if (isRandom) {
 
 						// There is a 20% chance of gold with 1 HP. Otherwise the type follows HP:
 						// 1 normal, 2 wood, up to 5 steel, and 6 gold.
@@ -111,8 +111,8 @@ public class Brick : MonoBehaviour
 								GO2.GetComponent<dropthing> ().SetDropType (false);
 						}
 
-						if (LineBrickScrpit != null) {
-								LineBrickScrpit.BrickBroken (indexPosition, spriteRenderer.sprite);
+						if (LineBrickScript != null) {
+								LineBrickScript.BrickBroken (indexPosition, spriteRenderer.sprite);
 						}
 				}
 				SetColor ();
@@ -135,16 +135,15 @@ public class Brick : MonoBehaviour
 		private void SetColor ()
 		{
 				if (HP == 0) {
-						if (LineBrickScrpit == null) {
-								LineBrickScrpit = transform.parent.GetComponent<LineBrick> ();
+						if (LineBrickScript == null) {
+								LineBrickScript = transform.parent.GetComponent<LineBrick> ();
 						}
-						LineBrickScrpit.childBrickDestroy ();
+						LineBrickScript.childBrickDestroy ();
 						Destroy (gameObject);
 
 
-				} else if ((int)brickType == 0) {
-						int id = 0;
-						spriteRenderer.sprite = spriteBrick [id];
+				} else if (brickType == BrickType.normal) {
+						spriteRenderer.sprite = spriteBrick [0];
 
 				} else if (brickType == BrickType.wood) {
 						// Indexed by HP - 1, so each array needs as many entries as that type's
@@ -166,7 +165,7 @@ public class Brick : MonoBehaviour
 				gameObject.AddComponent<Rigidbody2D> ();
 				GetComponent<Rigidbody2D> ().velocity = new Vector2 (0, 10);
 				GetComponent<Rigidbody2D> ().gravityScale = 5;
-				LineBrickScrpit.childBrickDestroy ();
+				LineBrickScript.childBrickDestroy ();
 				// Kept for 3 s so it can fall out of view.
 				Destroy (gameObject, 3f);
 

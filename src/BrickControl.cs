@@ -22,8 +22,8 @@ public class BrickControl : MonoBehaviour {
 
 	private int AllBall;
 
-	private int ClearBounsCheckTimes;
-	private int clearBounsTimes;
+	private int ClearBonusCheckTimes;
+	private int clearBonusTimes;
 
 	private int CatFeverIndex = 1;
 	private Vector2 cannonFeverIndex;
@@ -37,10 +37,10 @@ public class BrickControl : MonoBehaviour {
 	// Use this for initialization
 	private void Awake () {
 		this.itemBomb = false;
-		ClearBounsCheckTimes = 0;
+		ClearBonusCheckTimes = 0;
 		AllBall = 0;
 
-		SetRedWarining (true);
+		SetRedWarning (true);
 	}
 
 	private void Start () {
@@ -63,7 +63,7 @@ public class BrickControl : MonoBehaviour {
 		// Initial seconds between row drops; SetLevelUp lowers it.
 		checkTimeTick = 7;
 
-		SetRedWarining (false);
+		SetRedWarning (false);
 	}
 	// Update is called once per frame
 	private void Update () {
@@ -77,10 +77,10 @@ public class BrickControl : MonoBehaviour {
 		float checkTimeRate;
 
 		//一次性消除step
-		if (ClearBounsCheckTimes == 8) {
+		if (ClearBonusCheckTimes == 8) {
 			checkTimeRate = 2f;
 			this.checkBallPosition = true;
-		} else if (ClearBounsCheckTimes > 0) {
+		} else if (ClearBonusCheckTimes > 0) {
 			checkTimeRate = 0.05f;
 		} else {
 			checkTimeRate = checkTimeTick;
@@ -92,9 +92,9 @@ public class BrickControl : MonoBehaviour {
 		}
 
 		if (Time.time - checkTime > checkTimeRate) {
-			if (ClearBounsCheckTimes > 0) {
+			if (ClearBonusCheckTimes > 0) {
 				this.checkBallPosition = false;
-				ClearBounsCheckTimes--;
+				ClearBonusCheckTimes--;
 			}
 			downLine ();
 			checkTime = Time.time;
@@ -125,14 +125,14 @@ public class BrickControl : MonoBehaviour {
 
 		setLineBrickPosition ();
 
-		CheckRadWaring ();
+		CheckRedWarning ();
 	}
 
 	/// <summary>
 	/// Looks at the bottom 3 rows; the first brick found either fires the one-time bomb item or
 	/// shows the warning.
 	/// </summary>
-	private void CheckRadWaring() {
+	private void CheckRedWarning() {
 		for (int i = 0; i < 3; i++) {
 			if (lineBrickList [i].getBrickNumber () > 0) {
 				//item bomb
@@ -142,12 +142,12 @@ public class BrickControl : MonoBehaviour {
 					GameControl.instance.UseItemBomb ();
 					return;
 				} else {
-					SetRedWarining (true);
+					SetRedWarning (true);
 					return;
 				}
 			}
 		}
-		SetRedWarining (false);
+		SetRedWarning (false);
 
 	}
 		
@@ -186,23 +186,23 @@ public class BrickControl : MonoBehaviour {
 
 		// Four or fewer balls left starts the clear bonus, but only during a running game.
 		if (AllBall <= 4 && GameControl.instance.IsGameStart() && !GameControl.instance.gameOver) {
-			this.ClearBouns ();
+			this.ClearBonus ();
 		}
 	}
 
-	private void ClearBouns () {
+	private void ClearBonus () {
 		// Ignored while a bonus is already counting down, so overlapping triggers do not stack.
-		if (ClearBounsCheckTimes == 0) {
-			ClearBounsCheckTimes = 8;
-			clearBounsTimes++;
+		if (ClearBonusCheckTimes == 0) {
+			ClearBonusCheckTimes = 8;
+			clearBonusTimes++;
 			checkTime = Time.time;
-			Invoke ("addScoreByClearBouns", 0.5f);
+			Invoke ("addScoreByClearBonus", 0.5f);
 		}
 	}
 
 	//清除Bonus時加分
-	private void addScoreByClearBouns() {
-		GameControl.instance.addScoreByClearBouns (clearBounsTimes);
+	private void addScoreByClearBonus() {
+		GameControl.instance.addScoreByClearBonus (clearBonusTimes);
 		// Time scale is set to 0 here; ExplosionAllBrick sets it back to 1.
 		GameControl.instance.SetTimeScale(0f, false);
 	}
@@ -224,7 +224,7 @@ public class BrickControl : MonoBehaviour {
 		cannonFeverIndex = Vector2.zero;
 		for (int i = 0; i < LineBrickNumber; i++) {
 			if (lineBrickList [i].getBrickNumber () > 0) {
-				cannonFeverIndex.x = lineBrickList [i].GetFristBrickIndex ();
+				cannonFeverIndex.x = lineBrickList [i].GetFirstBrickIndex ();
 				cannonFeverIndex.y = i;
 				break;
 			}
@@ -269,8 +269,8 @@ public class BrickControl : MonoBehaviour {
 			lineBrickList [i].AllBrickDrop ();
 			i++;
 		}
-		// After every row drops, eight clear-bonus steps run as with ClearBouns.
-		ClearBounsCheckTimes = 8;
+		// After every row drops, eight clear-bonus steps run as with ClearBonus.
+		ClearBonusCheckTimes = 8;
 	}
 
 	//shine
@@ -316,7 +316,7 @@ public class BrickControl : MonoBehaviour {
 		}
 	}
 
-	private void SetRedWarining(bool Active) {
+	private void SetRedWarning(bool Active) {
 		if (Active) {
 			if (redWarning == null) {
 				redWarning = (Instantiate (Resources.Load ("prefabe/Game/RedWarning")) as GameObject);

@@ -85,18 +85,17 @@ public class CharacterPanel : MonoBehaviour , IPointerDownHandler, IPointerUpHan
 		bigCharacterSprite.sprite = Resources.Load<Sprite>(CDI.characterBigSpriteList[intType]) ;	
 		characterName.text = CDI.characterName[intType];
 
-		bool hasBuy = false;
+		bool needBuy = false;
 		if(intType == 0){
 			bigCharacterSprite.color = new Vector4(1,1,1,1);
 		}else if( (GamePlayer.instance.characterBuyStatus & CDI.characterStatus[intType] ) != 0){
 			bigCharacterSprite.color = new Vector4(1,1,1,1);
 		}else{
-			// A locked character is drawn as a black silhouette; hasBuy here means it still has to
-			// be bought.
+			// A locked character is drawn as a black silhouette.
 			bigCharacterSprite.color = new Vector4(0,0,0,1);
-			hasBuy = true;
+			needBuy = true;
 		}
-		if( hasBuy ){
+		if( needBuy ){
 			priceSprite.enabled = true;
 			priceText.enabled = true; 
 			goButton.sprite = unlockSprite;

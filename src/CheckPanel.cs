@@ -6,7 +6,7 @@ public class CheckPanel : MonoBehaviour {
 	private CharacterDefine CDI;
 
 	private int buyPrice ; 
-	private int buyChatacter;
+	private int buyCharacter;
 
 	public Text goldText;
 
@@ -16,12 +16,12 @@ public class CheckPanel : MonoBehaviour {
 
 	public void Open(int price , int character ){
 		buyPrice = price;
-		buyChatacter = character;
+		buyCharacter = character;
 		// Both branches build the same text.
 		if (price >= 100000) {
-			goldText.text = "Cost    " + price + " to unlock\n" + CDI.characterName [buyChatacter];
+			goldText.text = "Cost    " + price + " to unlock\n" + CDI.characterName [buyCharacter];
 		} else {
-			goldText.text = "Cost    " + price + " to unlock\n" + CDI.characterName [buyChatacter];
+			goldText.text = "Cost    " + price + " to unlock\n" + CDI.characterName [buyCharacter];
 		}
 		this.GetComponent<Animator>().SetBool("IsOpen",true);
 	}
@@ -34,10 +34,10 @@ public class CheckPanel : MonoBehaviour {
 		// Checks gold again, since it may have changed after the dialog was opened.
 		if(GamePlayer.instance.gold < buyPrice) return ;
 		GamePlayer.instance.LessGold(buyPrice);
-		GamePlayer.instance.BuyCharacter(buyChatacter);
+		GamePlayer.instance.BuyCharacter(buyCharacter);
 		Close();
 		MenuManager.instance.UpdateBuyCharacter();
         //Analytics統計使用者照登
-        TDGAItem.OnPurchase(CDI.characterName[buyChatacter], 1, buyPrice);
+        TDGAItem.OnPurchase(CDI.characterName[buyCharacter], 1, buyPrice);
     }
 }

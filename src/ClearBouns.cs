@@ -14,6 +14,6 @@ public class ClearBouns : MonoBehaviour {
 	//動畫結束後呼叫
 	public void EndClearBouns(){
 		// Called by an animation event when the clear-bonus animation ends.
-		GameControl.instance.EndClearBouns ();
+		GameControl.instance.EndClearBonus ();
 	}
 }

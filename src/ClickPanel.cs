@@ -20,7 +20,7 @@ public class ClickPanel : MonoBehaviour, IPointerDownHandler, IPointerClickHandl
 	public void OnPointerDown (PointerEventData data)
 	{
 		// Fires when the press starts, not when it is released.
-		GameControl.instance.OnBallRelfex ();
+		GameControl.instance.OnBallReflex ();
 
 	}
 

@@ -68,7 +68,7 @@ public class FeverControl : MonoBehaviour
     private FeverType feverType;
 
     /// <summary>
-    /// Whether a fever animation is playing, from StartFeverTime until EndFevetTime.
+    /// Whether a fever animation is playing, from StartFeverTime until EndFeverTime.
     /// </summary>
     private bool isFeverTime;
 
@@ -208,7 +208,7 @@ public class FeverControl : MonoBehaviour
 
                 //Play animation.
                 this.CatFever.SetTrigger("IsFever");
-                // The effect itself is applied later in EndFevetTime, which the animation is
+                // The effect itself is applied later in EndFeverTime, which the animation is
                 // expected to trigger through GameControl.
                 break;
             case FeverType.Hook:
@@ -244,7 +244,7 @@ public class FeverControl : MonoBehaviour
     /// When the time is end.
     /// According the type to do each method.
     /// </summary>
-    public void EndFevetTime()
+    public void EndFeverTime()
     {
         // feverType holds the type picked by the last StartFeverTime, so this must run after that
         // call for the matching effect to fire.

@@ -58,8 +58,7 @@ public class GMTool : MonoBehaviour
 
 		for(int i = 0; i < StoreInfo.Goods.Count; i++)
 		{
-			int balance = 0;
-			balance = StoreInventory.GetItemBalance( StoreInfo.Goods[i].ItemId );
+			int balance = StoreInventory.GetItemBalance( StoreInfo.Goods[i].ItemId );
 			// Takes exactly the current balance, leaving it at zero; items at zero or below are
 			// left alone.
 			if(balance > 0)

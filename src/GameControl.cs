@@ -235,7 +235,7 @@ public class GameControl : MonoBehaviour
     private void FirstInit()
     {
         //Get clear bouns.
-        GameObject dropThingGO = (GameObject)Instantiate((GameObject)this.dropGO);
+        GameObject dropThingGO = (GameObject)Instantiate(this.dropGO);
         // A throwaway drop object is created only so SetDropType(false) runs its setup, and is
         // destroyed right after.
         dropThingGO.GetComponent<dropthing>().SetDropType(false);
@@ -277,7 +277,7 @@ public class GameControl : MonoBehaviour
     {
         // Spawned at y -5 with gravity 0 so the ball hangs still until the first tap starts the
         // game.
-        tempball = (ball)Instantiate((Object)ball, new Vector3(0, -5, -2), Quaternion.identity);
+        tempball = (ball)Instantiate(ball, new Vector3(0, -5, -2), Quaternion.identity);
 
         //Ball stays still before game start.
         tempball.SetGravity(0);
@@ -294,7 +294,7 @@ public class GameControl : MonoBehaviour
     /// <summary>
     /// Function to be invoked when player click something.
     /// </summary>
-    public void OnBallRelfex()
+    public void OnBallReflex()
     {
         //To judge game over or not.  
         if (gameOver)
@@ -310,11 +310,10 @@ public class GameControl : MonoBehaviour
         Vector3 mouseClickPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
         //Instantiate the prefab of click effect.
-        float balayer = mouseClickPosition.x;
         Instantiate(mouseClickPrefabe, new Vector3(mouseClickPosition.x,
             mouseClickPosition.y, -2), Quaternion.identity);
         // Only the x of the tap is passed on; the ball uses it to decide its bounce.
-        this.RelfexBall(balayer);
+        this.ReflexBall(mouseClickPosition.x);
     }
 
     /// <summary>
@@ -371,19 +370,19 @@ public class GameControl : MonoBehaviour
     public void LessBall()
     {
         // A lost ball costs negativeBall life and also breaks the combo.
-        this.CutPLayerLife(this.negativeBall);
-        ComboRestet();
+        this.CutPlayerLife(this.negativeBall);
+        ComboReset();
     }
 
     /// <summary>
-    /// To add score when get clear bouns item.
+    /// To add score when get clear bonus.
     /// </summary>
-    /// <param name="clearBouns">The clear bouns.</param>
-    public void addScoreByClearBouns(int clearBouns)
+    /// <param name="clearBonus">The clear bonus count.</param>
+    public void addScoreByClearBonus(int clearBonus)
     {
         // Each clear bonus unit is worth 10000 points, e.g. 3 gives 30000.
-        scoreControl.AddScore(clearBouns * 10000);
-        this.clearBouns.GetComponentInChildren<Text>().text = (clearBouns * 10000).ToString();
+        scoreControl.AddScore(clearBonus * 10000);
+        this.clearBouns.GetComponentInChildren<Text>().text = (clearBonus * 10000).ToString();
         this.clearBouns.gameObject.GetComponent<Animator>().SetTrigger("IsClearBouns");
     }
 
@@ -465,9 +464,9 @@ public class GameControl : MonoBehaviour
     /// <summary>
     /// To end all fever effect.
     /// </summary>
-    public void EndFevetTime()
+    public void EndFeverTime()
     {
-        feverControl.EndFevetTime();
+        feverControl.EndFeverTime();
     }
 
     /// <summary>
@@ -508,7 +507,7 @@ public class GameControl : MonoBehaviour
     /// Game to be paused when clear bonus.
     /// Brick to be explosion.
     /// </summary>
-    public void EndClearBouns()
+    public void EndClearBonus()
     {
         this.SetTimeScale(1);
         this.brickControl.ExplosionAllBrick();
@@ -535,7 +534,7 @@ public class GameControl : MonoBehaviour
     /// <summary>
     /// To initial combo when ball hit on wall.
     /// </summary>
-    public void ComboRestet()
+    public void ComboReset()
     {
         //Counter setting to zero and set the text to screen.
         combo = 0;
@@ -569,12 +568,12 @@ public class GameControl : MonoBehaviour
     }
 
     /// <summary>
-    /// To use mouse to give ball a relexBy.
+    /// To bounce the ball away from the tap.
     /// </summary>
-    /// <param name="positon_X">The position x.</param>
-    public void RelfexBall(float positon_X)
+    /// <param name="position_X">The position x.</param>
+    public void ReflexBall(float position_X)
     {
-        tempball.Rally(positon_X);
+        tempball.Rally(position_X);
     }
 
     /// <summary>
@@ -683,14 +682,14 @@ public class GameControl : MonoBehaviour
     public void BrickIsOverLine(int number)
     {
         // Each brick past the line costs negativeBrick life.
-        this.CutPLayerLife(number * this.negativeBrick);
+        this.CutPlayerLife(number * this.negativeBrick);
     }
 
     /// <summary>
     /// Set player life to reduce.
     /// </summary>
     /// <param name="hurt">The hurt.</param>
-    private void CutPLayerLife(int hurt)
+    private void CutPlayerLife(int hurt)
     {
         playerLife -= hurt;
         // Clamped so a large hit lands exactly on 0 and game over still fires.

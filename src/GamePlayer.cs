@@ -23,7 +23,7 @@ public class GamePlayer : MonoBehaviour
     
     private int sound;
 
-    private int mouse;
+    private int music;
 
     private int teachingLevel;
 
@@ -132,7 +132,7 @@ public class GamePlayer : MonoBehaviour
         // Only the first of the six characters starts open.
         IsOpenCharacterList = new bool[6] { true, false, false, false, false, false };
 
-        this.SetttingsMouse();
+        this.SettingsMusic();
         Invoke("GCLOOP", 1.0f);
         // Collects error and exception messages for display.
         Application.RegisterLogCallback(Log);
@@ -160,9 +160,9 @@ public class GamePlayer : MonoBehaviour
     }
 
 	/// <summary>
-	/// Setts the tings mouse.
+	/// Applies the music setting.
 	/// </summary>
-	private void SetttingsMouse()
+	private void SettingsMusic()
 	{
 	}
 
@@ -188,7 +188,7 @@ public class GamePlayer : MonoBehaviour
         {
             PlayerPrefs.SetInt("Mouse", 1);
         }
-        this.mouse = PlayerPrefs.GetInt("Mouse");
+        this.music = PlayerPrefs.GetInt("Mouse");
 
         if (!PlayerPrefs.HasKey("TeachingLevel"))
         {
@@ -275,23 +275,23 @@ public class GamePlayer : MonoBehaviour
     }
 
     /// <summary>
-    /// Sets the mouse.
+    /// Sets the music.
     /// </summary>
     /// <param name="isOpen">The is open.</param>
-    public void SetMouse(int isOpen)
+    public void SetMusic(int isOpen)
     {
-        this.mouse = isOpen;
-        PlayerPrefs.SetInt("Mouse", this.mouse);
-		this.SetttingsMouse ();
+        this.music = isOpen;
+        PlayerPrefs.SetInt("Mouse", this.music);
+		this.SettingsMusic ();
     }
 
     /// <summary>
-    /// Gets the mouse.
+    /// Gets the music.
     /// </summary>
     /// <returns></returns>
-    public int GetMouse()
+    public int GetMusic()
     {
-        return mouse;
+        return music;
     }
 
     /// <summary>

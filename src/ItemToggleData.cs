@@ -20,14 +20,13 @@ public class ItemToggleData : MonoBehaviour
     string[] itemExplanationList = { "Randomly select one of\nthe four following effects", "Destroy all bricks once when\nstacking more than 15 rows", "Larger combo tap\narea", "Extend coins/diamonds\ncollecting time", "Automatically collect\ncoins/diamonds" };
     string[] itemIdList = {"item_random", "item_bomb", "item_easy", "item_extendtime", "item_bulldozer"};
     /// <summary>
-    /// Bit flags XORed into GamePlayer.itemUse, one bit per item: random is 1, bomb is 16 etc. by
-    /// position.
+    /// Bit flags XORed into GamePlayer.itemUse, one bit per item, by position.
     /// </summary>
-    int[] itemStatus = {1,2,4,8,16};
+    int[] itemStatus = {GameDefine.UseItemStatus.RANDOM, GameDefine.UseItemStatus.BOMB, GameDefine.UseItemStatus.EASY, GameDefine.UseItemStatus.EXTENDTIME, GameDefine.UseItemStatus.BULLDOZER};
     private int typeIndex;
     private Toggle itemToggle;
 	private ItemPanel itemPanel;
-    private Sprite[] spriteAy;
+    private Sprite[] randomSpriteList;
 	private int freeCount;
 
 
@@ -59,10 +58,10 @@ public class ItemToggleData : MonoBehaviour
         // revealed.
         if (index == 0)
         {
-            spriteAy = new Sprite[4];
+            randomSpriteList = new Sprite[4];
             for (int i = 0; i < 4; i++)
             {
-                spriteAy[i] = Resources.Load<Sprite>(itemSpriteList[i+1]);
+                randomSpriteList[i] = Resources.Load<Sprite>(itemSpriteList[i+1]);
             }
         }
     }
@@ -144,14 +143,14 @@ public class ItemToggleData : MonoBehaviour
             {
                 break;
             }
-            itemIcon.sprite = spriteAy[i % 4];
+            itemIcon.sprite = randomSpriteList[i % 4];
             yield return true;
             aTime += Time.deltaTime;
             yield return true;
         }
-        // index is an item index from 1 to 4; spriteAy holds items 1 to 4 at positions 0 to 3,
-        // hence the minus one.
-        itemIcon.sprite = spriteAy[index - 1];
+        // index is an item index from 1 to 4; randomSpriteList holds items 1 to 4 at positions 0
+        // to 3, hence the minus one.
+        itemIcon.sprite = randomSpriteList[index - 1];
         explanationText.text = itemExplanationList[index];
     }
 

@@ -81,7 +81,7 @@ public class LineBrick : MonoBehaviour {
 	/// Returns the position of the leftmost brick still alive, or Vector3.zero when the row is
 	/// empty.
 	/// </summary>
-	public Vector3 getFristBrick() {
+	public Vector3 getFirstBrick() {
 		for (int i = 0; i < 8; i ++) {
 			if(brickList[i] != null){
 				return brickList[i].transform.position;
@@ -93,7 +93,7 @@ public class LineBrick : MonoBehaviour {
 	/// <summary>
 	/// Returns -1 when no brick in the row is left.
 	/// </summary>
-	public int GetFristBrickIndex() {
+	public int GetFirstBrickIndex() {
 		for (int i = 0; i < 8; i ++) {
 			if(brickList[i] != null){
 				return i;

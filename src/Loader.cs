@@ -48,7 +48,7 @@ public class Loader : MonoBehaviour {
 	void Start () {
 		Debug.LogError("==facebook init");
 		FB.Init(OnInitComplete);
-        GetSaveDate();
+        GetSaveData();
 	}
 
 	private void OnInitComplete()
@@ -103,7 +103,7 @@ public class Loader : MonoBehaviour {
 		ADManager.DestroyCallback ("cb", "interstitial", "loaded", ShowCBWhenLoaded);
 	}
 
-	void GetSaveDate(){
+	void GetSaveData(){
 		if(!PlayerPrefs.HasKey("AdType")){
 			// Random.Range with int arguments excludes the max, so each install is fixed to type 0
 			// or 1.

@@ -51,7 +51,7 @@ public class MenuManager : MonoBehaviour
     private CheckToItemMallPanel checkToItemMallPanel;
     private SettingsPanel SettingsPanel;
 	private GameObject gmToolPanel;
-    private TutorialPanel tutoriaPanel;
+    private TutorialPanel tutorialPanel;
     private GameObject loadingPanel2;
     private LoadingPanel loadingPanel;
 
@@ -59,7 +59,7 @@ public class MenuManager : MonoBehaviour
 	private ItemMallPanel itemMallPanel;
 
 
-    private bool isEevnetRegistered;
+    private bool isEventRegistered;
 
 
     //============ Show Panel區塊 ============
@@ -123,7 +123,7 @@ public class MenuManager : MonoBehaviour
 
 		temp = Instantiate(this.tutoriaPanelPrefab);
 		temp.transform.SetParent(transform, false);
-        this.tutoriaPanel = temp.GetComponent<TutorialPanel>();
+        this.tutorialPanel = temp.GetComponent<TutorialPanel>();
 
 		this.loadingPanel2 = Instantiate(this.loadingPanel2Prefab);
 		this.loadingPanel2.transform.SetParent(transform, false);
@@ -152,10 +152,10 @@ public class MenuManager : MonoBehaviour
 		if (Soomla.Store.SoomlaStore.Initialized) {
 			mainPanelScript.setMoney();
             // The flag keeps the currency handler from being added twice.
-            if (!isEevnetRegistered)
+            if (!isEventRegistered)
             {
                 Soomla.Store.StoreEvents.OnCurrencyBalanceChanged += OnCurrencyChanged;
-                isEevnetRegistered = true;
+                isEventRegistered = true;
             }
 		} else {
 			Soomla.Store.StoreEvents.OnSoomlaStoreInitialized += OnSoomlaInitialized;
@@ -166,7 +166,7 @@ public class MenuManager : MonoBehaviour
 	private void OnSoomlaInitialized() {
         mainPanelScript.setMoney();
         Soomla.Store.StoreEvents.OnCurrencyBalanceChanged += OnCurrencyChanged;
-        isEevnetRegistered = true;
+        isEventRegistered = true;
         Soomla.Store.StoreEvents.OnSoomlaStoreInitialized -= OnSoomlaInitialized;
 	}
 
@@ -185,7 +185,6 @@ public class MenuManager : MonoBehaviour
     {
         Soomla.Store.StoreEvents.OnCurrencyBalanceChanged -= OnCurrencyChanged;
         Soomla.Store.StoreEvents.OnSoomlaStoreInitialized -= OnSoomlaInitialized;
-        itemPanelPrefab = null;
         itemPanelPrefab = null;
         characterPanelPrefab = null;
         itemMallPanelPrefab = null;
@@ -295,15 +294,11 @@ public class MenuManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.GetMouseButtonDown(0))
-        {
-            Vector3 ppp = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 1);
-        }
     }
 
     public void OpenTutoriaPanel()
     {
-        tutoriaPanel.OpenTutorialPanel();
+        tutorialPanel.OpenTutorialPanel();
     }
 
     public void ShowCharacterPanel()

@@ -78,11 +78,11 @@ public class NumberPanel : MonoBehaviour {
 		timeText.enabled = true;
 		while(tempTime < time)
 		{
-			timeText.text ="Time:" + GetHour(tempTime) +"'"+ GetMinute(tempTime);
+			timeText.text ="Time:" + GetMinute(tempTime) +"'"+ GetSecond(tempTime);
             tempTime += addTime;
             yield return null;
 		}
-		timeText.text ="Time:" + GetHour(time) +"'"+ GetMinute(time);
+		timeText.text ="Time:" + GetMinute(time) +"'"+ GetSecond(time);
 		StartCoroutine(SetGold());
 	}
 
@@ -109,10 +109,9 @@ public class NumberPanel : MonoBehaviour {
 	}
 		
 	/// <summary>
-	/// Despite the names, this returns whole minutes (seconds / 60), capped at 99 and zero-padded;
-	/// e.g. 125 gives "02".
+	/// Returns whole minutes (seconds / 60), capped at 99 and zero-padded; e.g. 125 gives "02".
 	/// </summary>
-	private string GetHour(int nowTime)
+	private string GetMinute(int nowTime)
 	{
 		string outTime = string.Empty;
         int inTime = nowTime / 60;
@@ -131,7 +130,7 @@ public class NumberPanel : MonoBehaviour {
 	/// <summary>
 	/// Returns the remaining seconds, zero-padded; e.g. 125 gives "05".
 	/// </summary>
-	private string GetMinute(int nowTime)
+	private string GetSecond(int nowTime)
 	{
 		string outTime = string.Empty;
         int inTime = nowTime % 60;

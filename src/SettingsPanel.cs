@@ -2,7 +2,7 @@ using UnityEngine;
 using evravo.com.Framework.Patterns;
 
 /// <summary>
-/// Sound and music switches; the "Mouse" setting is the music one.
+/// Sound and music switches; music is saved under the "Mouse" key.
 /// </summary>
 public class SettingsPanel : MonoBehaviour {
 
@@ -14,7 +14,7 @@ public class SettingsPanel : MonoBehaviour {
 	/// </summary>
 	public void OpenSettingPanel () {
 		soundButton.SetOpen (GamePlayer.instance.GetSound () == 1);
-		musicButton.SetOpen (GamePlayer.instance.GetMouse () == 1);
+		musicButton.SetOpen (GamePlayer.instance.GetMusic () == 1);
 		this.GetComponent<Animator> ().SetBool ("IsOpen", true);
 	}
 
@@ -32,8 +32,8 @@ public class SettingsPanel : MonoBehaviour {
 	/// Flips and saves the music setting.
 	/// </summary>
 	public void SwitchMusic () {
-		int isOpen = 1 - GamePlayer.instance.GetMouse ();
-		GamePlayer.instance.SetMouse (isOpen);
+		int isOpen = 1 - GamePlayer.instance.GetMusic ();
+		GamePlayer.instance.SetMusic (isOpen);
 		Singleton<AudioManager>.Instance.SetBGMVolume (isOpen == 1);
 		musicButton.SetOpen (isOpen == 1);
 	}

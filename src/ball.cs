@@ -23,7 +23,7 @@ public class ball : MonoBehaviour {
 
 	void OnCollisionEnter2D (Collision2D other) {
 		if (other.gameObject.tag == "Wall") {
-			GameControl.instance.ComboRestet ();
+			GameControl.instance.ComboReset ();
 		}
 	}
 
