@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules that jobs 14 to 24 rest on, played through the game scene as in GameJobsTests.</summary>
+/// <summary>The rules that the game tests rest on, played through the game scene as in GamePlayTests.</summary>
 public class GameRulesTests : PlayTest
 {
 	/// <summary>No house ad: a continue goes through the rewarded video.</summary>

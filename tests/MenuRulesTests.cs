@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The rules and error paths that jobs 1 to 13 rest on; the house-ad server does not answer.</summary>
+/// <summary>The rules and error paths that the start-up and menu tests rest on; the house-ad server does not answer.</summary>
 public class MenuRulesTests : GameTest
 {
 	public MenuRulesTests() : base(false) { }

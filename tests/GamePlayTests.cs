@@ -74,14 +74,14 @@ public abstract class PlayTest : GameTest
 	protected static Animator FeverAnimator(string kind) { return AnimatorOf(kind + "Fever"); }
 }
 
-/// <summary>Jobs 14 to 24, from playing to the audio, each played from scene 0 through the example's scenes and commands.</summary>
-public class GameJobsTests : PlayTest
+/// <summary>The game from playing to the audio, each part played from scene 0 through the example's scenes and commands.</summary>
+public class GamePlayTests : PlayTest
 {
-	public GameJobsTests() : base(true) { }
+	public GamePlayTests() : base(true) { }
 
-	/// <summary>Job 14, playing: finger, first tap (clock, GameStart, BGM), the ball into the bricks, shards, 10 + combo, rows every 6 s.</summary>
+	/// <summary>Playing: finger, first tap (clock, GameStart, BGM), the ball into the bricks, shards, 10 + combo, rows every 6 s.</summary>
 	[Fact]
-	public void Job14_Playing()
+	public void Playing()
 	{
 		Play(1);
 		GameObject teaching = Named("Teaching");
@@ -124,9 +124,9 @@ public class GameJobsTests : PlayTest
 		Assert.Equal(6, Game.timeControl.GetPlayTime());
 	}
 
-	/// <summary>Job 15, drops: a coin from a gold brick, else a diamond; kept 6 s with EXTENDTIME; got by the BULLDOZER for 10 gold or 500 score.</summary>
+	/// <summary>Drops: a coin from a gold brick, else a diamond; kept 6 s with EXTENDTIME; got by the BULLDOZER for 10 gold or 500 score.</summary>
 	[Fact]
-	public void Job15_Drops()
+	public void Drops()
 	{
 		Play(1, "ExtendTime");
 		Assert.False(Named("Bulldozer").activeSelf);
@@ -171,9 +171,9 @@ public class GameJobsTests : PlayTest
 		Assert.Equal((10 * coins).ToString(), Game.goldText.text);
 	}
 
-	/// <summary>Job 16, fever: hits fill the bar by the combo up to 10 at level 1; Cat, Cannon and Hook act when their animation ends; the bar empties.</summary>
+	/// <summary>Fever: hits fill the bar by the combo up to 10 at level 1; Cat, Cannon and Hook act when their animation ends; the bar empties.</summary>
 	[Fact]
-	public void Job16_Fever()
+	public void Fever()
 	{
 		Play(2);
 		Transform bar = Game.feverControl.feverBar.transform;
@@ -213,9 +213,9 @@ public class GameJobsTests : PlayTest
 		Assert.Equal(-54, bar.position.x);
 	}
 
-	/// <summary>Job 17, clear bonus: a hook fever leaves 4 bricks or fewer: 10000 shown, the game held, the rest explode, rows refill fast.</summary>
+	/// <summary>Clear bonus: a hook fever leaves 4 bricks or fewer: 10000 shown, the game held, the rest explode, rows refill fast.</summary>
 	[Fact]
-	public void Job17_ClearBonus()
+	public void ClearBonus()
 	{
 		Play(3);
 		Do("tap 360 265");
@@ -244,9 +244,9 @@ public class GameJobsTests : PlayTest
 		Assert.True(Time.time - refill < 0.5f);
 	}
 
-	/// <summary>Job 18, level up: after 30 s of play level 2, held by its animation; rows every 5 s, the ball falls faster, the fever needs 20.</summary>
+	/// <summary>Level up: after 30 s of play level 2, held by its animation; rows every 5 s, the ball falls faster, the fever needs 20.</summary>
 	[Fact]
-	public void Job18_LevelUp()
+	public void LevelUp()
 	{
 		Play(4);
 		Do("tap 360 265");
@@ -279,9 +279,9 @@ public class GameJobsTests : PlayTest
 		Assert.Equal(5, Time.time - row, 1);
 	}
 
-	/// <summary>Job 19, items in play: EASY's big fever bar; BOMB clears every brick once, when bricks first reach the bottom three rows.</summary>
+	/// <summary>Items in play: EASY's big fever bar; BOMB clears every brick once, when bricks first reach the bottom three rows.</summary>
 	[Fact]
-	public void Job19_Items()
+	public void ItemsInPlay()
 	{
 		Play(5, "Bomb", "Easy");
 		Assert.Equal("fever_bar_big", SpriteOf(Game.feverControl.feverBar));
@@ -300,9 +300,9 @@ public class GameJobsTests : PlayTest
 		Assert.Single(Host.Objects, g => g.name == "ItemBomb(Clone)");
 	}
 
-	/// <summary>Job 20, pause and in-game settings: the pause button stops and resumes the game, its icon swapping; the setting panel holds the game and sets the level.</summary>
+	/// <summary>Pause and in-game settings: the pause button stops and resumes the game, its icon swapping; the setting panel holds the game and sets the level.</summary>
 	[Fact]
-	public void Job20_PauseAndSettings()
+	public void PauseAndSettings()
 	{
 		Play(6);
 		Do("tap 360 265", "wait 2");
@@ -336,9 +336,9 @@ public class GameJobsTests : PlayTest
 		Assert.Equal(1, Time.timeScale);
 	}
 
-	/// <summary>Job 21, game over and continue: the ball falls out: "Lose Themes", the bricks fall, the ad offer after 3 s; the house ad continues once with a new ball; the next fall goes to the results.</summary>
+	/// <summary>Game over and continue: the ball falls out: "Lose Themes", the bricks fall, the ad offer after 3 s; the house ad continues once with a new ball; the next fall goes to the results.</summary>
 	[Fact]
-	public void Job21_GameOverAndContinue()
+	public void GameOverAndContinue()
 	{
 		Play(7);
 		Do("tap 360 265");
@@ -373,9 +373,9 @@ public class GameJobsTests : PlayTest
 		Assert.True(IsOpen("ResultPanel"));
 	}
 
-	/// <summary>Job 22, results: no thanks, then score, time, gold and best score count up; the gold is added, the high score saved and reported; closing opens the characters with "Menu Themes".</summary>
+	/// <summary>Results: no thanks, then score, time, gold and best score count up; the gold is added, the high score saved and reported; closing opens the characters with "Menu Themes".</summary>
 	[Fact]
-	public void Job22_Results()
+	public void Results()
 	{
 		Play(8, "Bulldozer");
 		int gold = Gold;
@@ -405,9 +405,9 @@ public class GameJobsTests : PlayTest
 		Assert.Equal(new[] { AudioManager.BGM_MENU }, Music);
 	}
 
-	/// <summary>Job 23, ADManager's public calls from a running game: banner, interstitials and rewarded video of admob and cb, callbacks, isADLoaded.</summary>
+	/// <summary>ADManager's public calls from a running game: banner, interstitials and rewarded video of admob and cb, callbacks, isADLoaded.</summary>
 	[Fact]
-	public void Job23_Ads()
+	public void Ads()
 	{
 		Play(9);
 		Do("tap 360 265");
@@ -452,9 +452,9 @@ public class GameJobsTests : PlayTest
 		Assert.Equal(1, watched);
 	}
 
-	/// <summary>Job 24, audio from a running game: BGM tracks switch with fades, a replayed track reuses its source; SFX on the Main Camera's source at the volume allowed.</summary>
+	/// <summary>Audio from a running game: BGM tracks switch with fades, a replayed track reuses its source; SFX on the Main Camera's source at the volume allowed.</summary>
 	[Fact]
-	public void Job24_Audio()
+	public void Audio()
 	{
 		Play(10);
 		Do("tap 360 265");

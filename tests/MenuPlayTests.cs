@@ -4,15 +4,15 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1 to 13, from the start-up to the leaderboard, one each, as a player runs them from scene 0.</summary>
-public class MenuJobsTests : GameTest
+/// <summary>The start-up and the menu, up to the leaderboard, one test each, as a player runs them from scene 0.</summary>
+public class MenuPlayTests : GameTest
 {
 	static Sprite SpriteOf(string name) { return Named(name).GetComponent<Image>().sprite; }
 	static bool Active(string name) { return Named(name).activeInHierarchy; }
 
-	/// <summary>Job 1: start-up builds the panels and one ADManager, keeps AdType, counts the launch, then the logo and "Title Themes".</summary>
+	/// <summary>Start-up builds the panels and one ADManager, keeps AdType, counts the launch, then the logo and "Title Themes".</summary>
 	[Fact]
-	public void Job01_StartUp()
+	public void StartUp()
 	{
 		Do("wait 3");
 		Assert.True(Active("TitlePanel") && Active("LogoPanel") && Named("LoaderLoadingPanel") != null);
@@ -30,9 +30,9 @@ public class MenuJobsTests : GameTest
 		Assert.Equal(2, PlayerPrefs.GetInt("PlayerTimes"));
 	}
 
-	/// <summary>Job 2: the house-ad image came, so the fake ad and its buttons show on the Canvas, and no interstitial even on the 5th launch.</summary>
+	/// <summary>The house-ad image came, so the fake ad and its buttons show on the Canvas, and no interstitial even on the 5th launch.</summary>
 	[Fact]
-	public void Job02_StartUpAd()
+	public void StartUpAd()
 	{
 		PlayerPrefs.SetInt("PlayerTimes", 4);
 		Do("wait 4");
@@ -43,9 +43,9 @@ public class MenuJobsTests : GameTest
 		Assert.DoesNotContain("interstitial", Log.ToString());
 	}
 
-	/// <summary>Job 3: the house ad's open-web button opens the page, its close button hides the ad and both buttons.</summary>
+	/// <summary>The house ad's open-web button opens the page, its close button hides the ad and both buttons.</summary>
 	[Fact]
-	public void Job03_HouseAdButtons()
+	public void HouseAdButtons()
 	{
 		Do("wait 4", "click openWebButton");
 		Assert.Contains("OpenURL: https://itunes.apple.com/", Log.ToString());
@@ -53,9 +53,9 @@ public class MenuJobsTests : GameTest
 		Assert.False(Active("fakeAD") || Active("closeButton") || Active("openWebButton"));
 	}
 
-	/// <summary>Job 4: play shrinks the button, stops the BGM, counts the loading up, then the menu with the character panel and "Menu Themes".</summary>
+	/// <summary>Play shrinks the button, stops the BGM, counts the loading up, then the menu with the character panel and "Menu Themes".</summary>
 	[Fact]
-	public void Job04_Play()
+	public void PlayOpensMenu()
 	{
 		Do("wait 4", "click PlayButton");
 		Assert.True(Named("PlayButton").GetComponent<Animator>().GetBool("IsShrink"));
@@ -70,9 +70,9 @@ public class MenuJobsTests : GameTest
 		Assert.Equal(new[] { "Menu Themes" }, Music);
 	}
 
-	/// <summary>Job 5: the arrows and a swipe change the character; picture, name, background, arrows, price and the item panel's button follow the animation's event.</summary>
+	/// <summary>The arrows and a swipe change the character; picture, name, background, arrows, price and the item panel's button follow the animation's event.</summary>
 	[Fact]
-	public void Job05_Characters()
+	public void Characters()
 	{
 		ToMenu();
 		Do("click RightArrow");
@@ -94,9 +94,9 @@ public class MenuJobsTests : GameTest
 		Assert.False(Named("PriceText").GetComponent<Text>().enabled);
 	}
 
-	/// <summary>Job 6: go on a locked character opens the check panel, Buy pays and unlocks; the next one costs more; too little gold opens the item mall; an owned one goes to the items.</summary>
+	/// <summary>Go on a locked character opens the check panel, Buy pays and unlocks; the next one costs more; too little gold opens the item mall; an owned one goes to the items.</summary>
 	[Fact]
-	public void Job06_BuyCharacter()
+	public void BuyCharacter()
 	{
 		ToMenu();
 		StoreInventory.GiveItem("currency_gold", 50000);
@@ -117,9 +117,9 @@ public class MenuJobsTests : GameTest
 		Assert.True(IsOpen("ItemPanel"));
 	}
 
-	/// <summary>Job 7: the item toggles: stock shows "FREE x N", Random turns the others off and locks them, the gold shown is less the unstocked items.</summary>
+	/// <summary>The item toggles: stock shows "FREE x N", Random turns the others off and locks them, the gold shown is less the unstocked items.</summary>
 	[Fact]
-	public void Job07_Items()
+	public void ItemToggles()
 	{
 		ToMenu();
 		StoreInventory.GiveItem("currency_gold", 20000);
@@ -136,9 +136,9 @@ public class MenuJobsTests : GameTest
 		Assert.Equal(GameDefine.UseItemStatus.RANDOM, GamePlayer.instance.itemUse);
 	}
 
-	/// <summary>Job 8: too little gold opens the prompt, whose confirm opens the item mall, and pays nothing; Random alone pays, flickers its icon onto one of the four and loads the game after 2.9 s.</summary>
+	/// <summary>Too little gold opens the prompt, whose confirm opens the item mall, and pays nothing; Random alone pays, flickers its icon onto one of the four and loads the game after 2.9 s.</summary>
 	[Fact]
-	public void Job08_StartGame()
+	public void StartGameFromItems()
 	{
 		ToMenu();
 		Do("click GoButton", "click RandomToggle", "click StartGame");
@@ -162,9 +162,9 @@ public class MenuJobsTests : GameTest
 		Assert.NotNull(Find<GameControl>());
 	}
 
-	/// <summary>Job 9: the item mall's six entries and prices, then the store's; a gold pack shows the loading panel, the store answers unpaid, it hides and the gold stays.</summary>
+	/// <summary>The item mall's six entries and prices, then the store's; a gold pack shows the loading panel, the store answers unpaid, it hides and the gold stays.</summary>
 	[Fact]
-	public void Job09_ItemMall()
+	public void ItemMall()
 	{
 		ToMenu();
 		Do("click ItemMallButton");
@@ -187,9 +187,9 @@ public class MenuJobsTests : GameTest
 		Assert.Equal("0", TextOf("GoldText"));
 	}
 
-	/// <summary>Job 10: the sound and music switches flip, are saved and silence the SFX and the BGM.</summary>
+	/// <summary>The sound and music switches flip, are saved and silence the SFX and the BGM.</summary>
 	[Fact]
-	public void Job10_Settings()
+	public void SoundAndMusicSwitches()
 	{
 		ToMenu();
 		Do("click SettingButton");
@@ -207,9 +207,9 @@ public class MenuJobsTests : GameTest
 		Assert.Equal(new[] { "Menu Themes" }, Music);
 	}
 
-	/// <summary>Job 11: the tutorial opens with the tutorial picture and closes.</summary>
+	/// <summary>The tutorial opens with the tutorial picture and closes.</summary>
 	[Fact]
-	public void Job11_Tutorial()
+	public void Tutorial()
 	{
 		ToMenu();
 		Do("click TutorialButton");
@@ -219,9 +219,9 @@ public class MenuJobsTests : GameTest
 		Assert.False(IsOpen("TutorialPanel"));
 	}
 
-	/// <summary>Job 12: the GM tool shows the errors logged, adds 5000 gold, removes the bought characters, clears the new-player flag and the items.</summary>
+	/// <summary>The GM tool shows the errors logged, adds 5000 gold, removes the bought characters, clears the new-player flag and the items.</summary>
 	[Fact]
-	public void Job12_GMTool()
+	public void GMToolButtons()
 	{
 		ToMenu();
 		StoreInventory.GiveItem("character_Buy_Status", GameDefine.CharacterStatus.HOOK);
@@ -238,9 +238,9 @@ public class MenuJobsTests : GameTest
 		Assert.False(Active("GMToolPanel"));
 	}
 
-	/// <summary>Job 13: the leaderboard button signs in first, then shows the board.</summary>
+	/// <summary>The leaderboard button signs in first, then shows the board.</summary>
 	[Fact]
-	public void Job13_Leaderboard()
+	public void LeaderboardAfterSignIn()
 	{
 		ToMenu();
 		Do("click LeaderboardButton");
